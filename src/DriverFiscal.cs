@@ -23,6 +23,14 @@ namespace FiscalNET
 
         Dictionary<string, string> m_dict;
 
+        [DllImport("fiscal")]
+        static extern int IF_CLOSE();
+
+        public DriverFiscal(String printer)
+        {
+            m_strPrinter = printer;
+        }
+
         protected void raise_OnFiscalError(UInt32 value0, UInt32 value1)
         {
             // Copying the delegate to a local first means a handler removed after the null check
