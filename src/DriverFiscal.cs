@@ -51,10 +51,10 @@ namespace FiscalNET
         {
             // A port handle of -1 means the port is closed. Resetting it after IF_CLOSE makes a
             // second Cleanup call skip closing the port again.
-            if (m_hFiscalPort != (IntPtr)(-1))
+            if (m_hFiscalPort != -1)
             {
                 IF_CLOSE();
-                m_hFiscalPort = (IntPtr)(-1);
+                m_hFiscalPort = -1;
             }
             if (m_mapDll != null)
             {
