@@ -40,11 +40,11 @@ namespace FiscalNET
                 t(value0, value1);
         }
 
-        protected void raise_OnDriverError(DriverError value0)
+        protected void raise_OnDriverError(DriverError err)
         {
             DriverErrorHandler t = OnDriverError;
             if (t != null)
-                t(value0);
+                t(err);
         }
 
         unsafe void Cleanup()
