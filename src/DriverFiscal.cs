@@ -12,14 +12,14 @@ namespace FiscalNET
     {
         public event FiscalErrorHandler OnFiscalError;
         public event DriverErrorHandler OnDriverError;
-        unsafe IntPtr m_hFiscalModule = IntPtr.Zero;
+        IntPtr m_hFiscalModule = IntPtr.Zero;
         bool m_bTrace = false;
         bool m_fNoEvents = false;
-        unsafe IntPtr m_hFiscalPort = IntPtr.Zero;
+        IntPtr m_hFiscalPort = IntPtr.Zero;
         String m_strPrinter;
         String m_strSerialNum;
 
-        unsafe std.DllMap m_mapDll;
+        std.DllMap m_mapDll;
 
         Dictionary<string, string> m_dict;
 
@@ -47,7 +47,7 @@ namespace FiscalNET
                 t(err);
         }
 
-        unsafe void Cleanup()
+        void Cleanup()
         {
             // A port handle of -1 means the port is closed. Resetting it after IF_CLOSE makes a
             // second Cleanup call skip closing the port again.
